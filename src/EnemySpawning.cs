@@ -63,5 +63,7 @@ public class EnemySpawning : MonoBehaviour {
 	}
 
 	void Respawn() {
+		// A dead enemy gives its place in the wave back, so this spawner sends one more.
+		numEnemies--;
 	}
 }

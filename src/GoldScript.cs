@@ -29,9 +29,16 @@ public class GoldScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Every call adds the fixed goldPerEnemy.
+	/// A kill adds the fixed goldPerEnemy.
 	/// </summary>
 	public void Deposit() {
 		currentGold += goldPerEnemy;
+	}
+
+	/// <summary>
+	/// Adds the given amount, such as a new wave's gold.
+	/// </summary>
+	public void Deposit(int amtGold) {
+		currentGold += amtGold;
 	}
 }
