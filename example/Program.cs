@@ -17,8 +17,8 @@ public static class Program {
 		enemy.tag = "Enemy";
 		EnemyMovement movement = enemy.AddComponent<EnemyMovement> ();
 		movement.bigBoom = explosion;
-		movement.speed = 10f;
-		movement.health = 1f;
+		movement.speed = 5f;
+		movement.health = .4f;
 		enemy.AddComponent<Rigidbody> ();
 		enemy.AddComponent<Collider> ().radius = 2f;
 
