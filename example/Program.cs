@@ -66,7 +66,7 @@ public static class Program {
 
 		new GameObject ("Camera").AddComponent<SmoothFollow3D> ().target = ship.transform;
 
-		// The HUD comes last, so that its texts show what this frame's scripts did.
+		// The HUD comes after the base and the ship, so that its texts show what they did this frame.
 		Hud ("Gold", "GoldStorage").AddComponent<GoldScript> ();
 		Hud ("Wave", "WaveNumber").AddComponent<WaveNumberScript> ();
 		Hud ("Health", "LifeCounter").AddComponent<HealthScript> ();
