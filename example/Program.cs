@@ -83,7 +83,7 @@ public static class Program {
 		return float.Parse (word, CultureInfo.InvariantCulture);
 	}
 
-	static string Text (string hud) {
+	public static string Text (string hud) {
 		return GameObject.Find (hud).GetComponent<GUIText> ().text;
 	}
 

@@ -12,10 +12,6 @@ public class Jobs {
 		}
 	}
 
-	internal static string Text (string hud) {
-		return GameObject.Find (hud).GetComponent<GUIText> ().text;
-	}
-
 	internal static int Count (string name) {
 		return Scene.objects.Count (o => o.name == name);
 	}
@@ -62,17 +58,17 @@ public class Jobs {
 		Run (1);
 		Input.Press (0);
 		Run (1);
-		Assert.Equal ("999900 Gold Left", Text ("Gold"));
+		Assert.Equal ("999900 Gold Left", Program.Text ("Gold"));
 		Near (new Vector3 (0f, 0f, -60f), GameObject.Find ("Tower(Clone)").transform.position);
 		GameObject.Find ("Ship").transform.position = new Vector3 (0f, 0f, 50f);
 		Input.Press (1);
 		Run (1);
-		Assert.Equal ("999400 Gold Left", Text ("Gold"));
+		Assert.Equal ("999400 Gold Left", Program.Text ("Gold"));
 		Assert.Equal (1, Count ("GravityTower(Clone)"));
 		GameObject.Find ("Gold").GetComponent<GoldScript> ().Withdraw (999350);
 		Input.Press (0);
 		Run (1);
-		Assert.Equal ("50 Gold Left", Text ("Gold"));
+		Assert.Equal ("50 Gold Left", Program.Text ("Gold"));
 		Assert.Equal (1, Count ("Tower(Clone)"));
 	}
 
@@ -83,12 +79,12 @@ public class Jobs {
 		Wormhole ().numSecsBetweenWaves = 1;
 		GameObject.Find ("Base3").GetComponent<BaseScript> ().waveNum = 4;
 		Run (52);
-		Assert.Equal ("Wave 2", Text ("Wave"));
-		Assert.Equal ("6 Health Left", Text ("Health"));
-		Assert.Equal ("1001000 Gold Left", Text ("Gold"));
+		Assert.Equal ("Wave 2", Program.Text ("Wave"));
+		Assert.Equal ("6 Health Left", Program.Text ("Health"));
+		Assert.Equal ("1001000 Gold Left", Program.Text ("Gold"));
 		Assert.Equal (2, GameObject.FindGameObjectsWithTag ("Spawner").Length);
 		Run (51);
-		Assert.Equal ("1003000 Gold Left", Text ("Gold"));
+		Assert.Equal ("1003000 Gold Left", Program.Text ("Gold"));
 	}
 
 	[Fact]
@@ -109,8 +105,8 @@ public class Jobs {
 		GameObject enemy = Spawn (EnemyPrefab (), new Vector3 (0f, 0f, 8f));
 		Run (40);
 		Assert.False (enemy);
-		Assert.Equal ("4 Health Left", Text ("Health"));
-		Assert.Equal ("1000000 Gold Left", Text ("Gold"));
+		Assert.Equal ("4 Health Left", Program.Text ("Health"));
+		Assert.Equal ("1000000 Gold Left", Program.Text ("Gold"));
 	}
 
 	[Fact]
@@ -127,7 +123,7 @@ public class Jobs {
 			Run (1);
 		}
 		Assert.False (enemy);
-		Assert.Equal ("1000900 Gold Left", Text ("Gold"));
+		Assert.Equal ("1000900 Gold Left", Program.Text ("Gold"));
 		GameObject explosion = GameObject.Find ("Explosion(Clone)");
 		Assert.Equal (1, Count ("Explosion(Clone)"));
 		Assert.Equal (2, GameObject.FindGameObjectsWithTag ("Enemy").Length);
@@ -199,7 +195,7 @@ public class Rules {
 		enemy.SendMessage ("OnHit", 1f);
 		enemy.SendMessage ("OnHit", 1f);
 		Jobs.Run (1);
-		Assert.Equal ("1001000 Gold Left", Jobs.Text ("Gold"));
+		Assert.Equal ("1001000 Gold Left", Program.Text ("Gold"));
 		Assert.Equal (1, Jobs.Count ("Explosion(Clone)"));
 	}
 

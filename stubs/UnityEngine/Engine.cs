@@ -73,13 +73,18 @@ namespace UnityEngine {
 
 		// A message that no script of the object takes with that many parameters is an error.
 		void Send (string methodName, params object[] args) {
+			if (!Broadcast (methodName, args)) {
+				throw new System.MissingMethodException (name + " has no script that takes " + methodName + " with " + args.Length + " parameter(s)");
+			}
+		}
+
+		// Calls the method on each script of the object that has it; tells whether any did.
+		internal bool Broadcast (string methodName, params object[] args) {
 			bool taken = false;
 			foreach (MonoBehaviour script in components.OfType<MonoBehaviour> ().ToArray ()) {
 				taken |= script.Call (methodName, args);
 			}
-			if (!taken) {
-				throw new System.MissingMethodException (name + " has no script that takes " + methodName + " with " + args.Length + " parameter(s)");
-			}
+			return taken;
 		}
 
 		public static GameObject Find (string name) {
@@ -265,8 +270,8 @@ namespace UnityEngine {
 				for (int j = i + 1; j < colliders.Length; j++) {
 					Collider a = colliders[i], b = colliders[j];
 					if (Vector3.Distance (a.transform.position, b.transform.position) < a.radius + b.radius && now.Add ((a, b)) && !touching.Contains ((a, b))) {
-						Trigger (a, b);
-						Trigger (b, a);
+						a.gameObject.Broadcast ("OnTriggerEnter", b);
+						b.gameObject.Broadcast ("OnTriggerEnter", a);
 					}
 				}
 			}
@@ -283,12 +288,6 @@ namespace UnityEngine {
 			}
 			doomed.Clear ();
 			Input.pressed.Clear ();
-		}
-
-		static void Trigger (Collider self, Collider other) {
-			foreach (MonoBehaviour script in self.gameObject.components.OfType<MonoBehaviour> ()) {
-				script.Call ("OnTriggerEnter", other);
-			}
 		}
 
 		static MonoBehaviour[] Scripts () {
