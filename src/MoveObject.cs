@@ -23,9 +23,9 @@ public class MoveObject : MonoBehaviour {
 
 		Vector3 unitVec = transform.TransformDirection (Vector3.forward);
 		rigidbody.velocity += unitVec * accel * Input.GetAxis ("Vertical");
-		// The speed is kept but its direction is forced to the facing direction, so the ship has
-		// no sideways drift.
-		unitVec *= rigidbody.velocity.magnitude;
+		// The speed is kept but its direction is forced along the facing, forward or in reverse, so
+		// the ship has no sideways drift.
+		unitVec *= Mathf.Sign (Vector3.Dot (rigidbody.velocity, unitVec)) * rigidbody.velocity.magnitude;
 		rigidbody.velocity = unitVec;
 
 		//firing

@@ -38,7 +38,7 @@ namespace UnityEngine {
 			return new Vector3 (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
 
-		internal static float Dot (Vector3 a, Vector3 b) {
+		public static float Dot (Vector3 a, Vector3 b) {
 			return a.x * b.x + a.y * b.y + a.z * b.z;
 		}
 
@@ -121,6 +121,7 @@ namespace UnityEngine {
 		public const float PI = System.MathF.PI;
 
 		public static float Abs (float f) { return System.MathF.Abs (f); }
+		public static float Sign (float f) { return f >= 0f ? 1f : -1f; }
 		public static float Sin (float f) { return System.MathF.Sin (f); }
 		public static float Cos (float f) { return System.MathF.Cos (f); }
 	}
