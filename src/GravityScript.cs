@@ -4,11 +4,11 @@ public class GravityScript : MonoBehaviour {
 	public static float GRAVITY = 250f;
 	public Vector3 WHpos;
 	public float range = 100f;
-	GameObject WormHole;
+	GameObject Base;
 	// Use this for initialization
 	void Start () {
-		WormHole = GameObject.Find ("Base3");
-		Transform anchor = WormHole.transform;
+		Base = GameObject.Find ("Base3");
+		Transform anchor = Base.transform;
 		// Offset from the base, which is used only to tint towers by direction.
 		WHpos = transform.position - anchor.position;
 	}

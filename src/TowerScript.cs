@@ -83,12 +83,12 @@ public class TowerScript : MonoBehaviour {
 		}
 		float distance = Vector3.Distance (target.position, rigidbody.position);
 		clearToFire = GameObject.FindWithTag ("Enemy") && distance < range;
-		Vector3 selfVelocity = target.rigidbody.velocity;
+		Vector3 targetVelocity = target.rigidbody.velocity;
 		float projSpeed = projectile.GetComponent<ProjMovement> ().getSpeed ();
 		// Leads the target by its travel during the projectile's flight time, for example 50 units
 		// at speed 20 is 2.5 s of target movement.
-		float time = distance / projSpeed;
-		Vector3 displacement = selfVelocity * time;
+		float flightTime = distance / projSpeed;
+		Vector3 displacement = targetVelocity * flightTime;
 
 		Vector3 futurePos = (target.position + displacement);
 		if (smoothRotation)
