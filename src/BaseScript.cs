@@ -50,7 +50,7 @@ public class BaseScript : MonoBehaviour {
 		// The enemy is removed without the gold reward, and the player loses one health.
 		if (other.gameObject.CompareTag("Enemy")){
 			other.gameObject.SendMessage("Warp");
-			Health.gameObject.SendMessage("OnHit");
+			Health.SendMessage("OnHit");
 		}
 	}
 	

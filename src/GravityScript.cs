@@ -8,9 +8,8 @@ public class GravityScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Base = GameObject.Find ("Base3");
-		Transform anchor = Base.transform;
 		// Offset from the base, which is used only to tint towers by direction.
-		WHpos = transform.position - anchor.position;
+		WHpos = transform.position - Base.transform.position;
 	}
 
 	public void Pull(GameObject tower) {

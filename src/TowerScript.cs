@@ -39,8 +39,7 @@ public class TowerScript : MonoBehaviour {
 				anchor = anch.transform;
 			}
 		}
-		float currDist1 = Vector3.Distance(transform.position, anchor.position);
-		Vector3 toMove = (anchor.transform.position - transform.position);
+		Vector3 toMove = (anchor.position - transform.position);
 		// A random vector crossed with the radial direction gives a random orbit plane; u and n
 		// span that plane.
 		Vector3 b = new Vector3 (Random.value-.5f, Random.value-.5f, Random.value-.5f);
@@ -143,7 +142,6 @@ public class TowerScript : MonoBehaviour {
 		}
 		time += Time.deltaTime * orbitSpeed;
 		// A circle of radius distanceFromAnchor around the anchor, in the plane of u and n.
-		Vector3 outPos = distanceFromAnchor * Mathf.Sin (time) * u + distanceFromAnchor * Mathf.Cos (time)* n + anchor.transform.position;
-		return outPos;
+		return distanceFromAnchor * Mathf.Sin (time) * u + distanceFromAnchor * Mathf.Cos (time)* n + anchor.position;
 	}
 }

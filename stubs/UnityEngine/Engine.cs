@@ -46,7 +46,6 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get { return GetComponent<Transform> (); } }
-		public GameObject gameObject { get { return this; } }
 
 		public bool CompareTag (string tag) {
 			return this.tag == tag;
